@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Cinemachine;
+
+public class EraseData : MonoBehaviour
+{
+    void Start()
+    {
+        // Wipes all saved data as soon as the object starts, so it must live only in a scene meant
+        // to reset progress.
+        SaveLoadManager.ClearAll();
+    }
+}

@@ -1,0 +1,53 @@
+using System.Xml.Schema;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class InstancesManager
+{
+	public InstancesManager instancesManager;
+	/// <summary>
+	/// Sets every listed static singleton to null so the next scene's objects register fresh ones,
+	/// rather than reading stale ones from an unloaded scene. Any new singleton has to be added
+	/// here.
+	/// </summary>
+	public static void ClearInstances()
+	{
+		Debug.Log("Clearing instances");
+		PlayerControls.instance = null;
+		CameraControlBradenor.instance = null;
+		CinematicCamera.instance = null;
+		EffectsManager.instance = null;
+		NewLoadQuestsXML.instance = null;
+		NewChestUI.instance = null;
+		Clock.instance = null;
+		EquipsManager.instance = null;
+		PlacementEventManager.instance = null;
+		PlacementUI.instance = null;
+		GroundTexRetriever.instance = null;
+		PlayerData.instance = null;
+		InteractBox.instance = null;
+		SoundManager.instance = null;
+		CutscenesManager.instance = null;
+		ToolTipSystem.instance = null;
+		QuestTracker.instance = null;
+		MinimapSettings.instance = null;
+		MinimapMarker.instance = null;
+		Fog.instance = null;
+		MenusManagerUI.instance = null;
+		InteractName.instance = null;
+		QuestMenu.instance = null;
+		NotificationSystem.instance = null;
+		SaveManager.instance = null;
+		LoadCraftXML.instance = null;
+		AreasManager.instance = null;
+		CraftingManager.instance = null;
+		StatsMasks.instance = null;
+		InventoryManager.instance = null;
+		QuestManager.instance = null;
+		TutorialSystem.instance = null;
+		DialogueSystem.instance = null;
+		DisplayStatsHUD.instance = null;
+		LoadScriptXML.instance = null;
+		LoadDialoguesXML.instance = null;
+	}
+}
