@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Cinemachine;
 
 public class EraseData : MonoBehaviour
 {

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AreasManager : MonoBehaviour
+{
+    public static AreasManager instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CameraControlBradenor : MonoBehaviour
+{
+    public static CameraControlBradenor instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

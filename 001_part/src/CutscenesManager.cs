@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CutscenesManager : MonoBehaviour
+{
+    public static CutscenesManager instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

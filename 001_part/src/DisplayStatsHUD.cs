@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DisplayStatsHUD : MonoBehaviour
+{
+    public static DisplayStatsHUD instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

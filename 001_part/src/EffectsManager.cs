@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class EffectsManager : MonoBehaviour
+{
+    public static EffectsManager instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

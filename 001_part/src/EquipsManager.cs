@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class EquipsManager : MonoBehaviour
+{
+    public static EquipsManager instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class InteractBox : MonoBehaviour
+{
+    public static InteractBox instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class InteractName : MonoBehaviour
+{
+    public static InteractName instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

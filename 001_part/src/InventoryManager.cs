@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class InventoryManager : MonoBehaviour
+{
+    public static InventoryManager instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

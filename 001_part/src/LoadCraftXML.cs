@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LoadCraftXML : MonoBehaviour
+{
+    public static LoadCraftXML instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LoadDialoguesXML : MonoBehaviour
+{
+    public static LoadDialoguesXML instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

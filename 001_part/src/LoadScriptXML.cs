@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LoadScriptXML : MonoBehaviour
+{
+    public static LoadScriptXML instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

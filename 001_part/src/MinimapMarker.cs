@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MinimapMarker : MonoBehaviour
+{
+    public static MinimapMarker instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class NewChestUI : MonoBehaviour
+{
+    public static NewChestUI instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

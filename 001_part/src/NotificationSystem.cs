@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class NotificationSystem : MonoBehaviour
+{
+    public static NotificationSystem instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

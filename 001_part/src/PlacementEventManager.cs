@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlacementEventManager : MonoBehaviour
+{
+    public static PlacementEventManager instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class QuestTracker : MonoBehaviour
+{
+    public static QuestTracker instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

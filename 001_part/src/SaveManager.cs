@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SaveManager : MonoBehaviour
+{
+    public static SaveManager instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TutorialSystem : MonoBehaviour
+{
+    public static TutorialSystem instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}
