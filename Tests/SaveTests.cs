@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 public class SaveTests : SceneTest
@@ -47,5 +49,63 @@ public class SaveTests : SceneTest
         UserManager.slot = "1";
         Assert.False(UserManager.HasKey("Weather"));
         Assert.False(SaveLoadManager.GetHasPrayed());
+    }
+
+    [Fact]
+    public void LoadKeepsWhatIsMissingAndEmptiesTheInventory()
+    {
+        DataManager.SaveInventory(new Dictionary<int, int>());
+        DataManager.hours = 8;
+        DataManager.items = null;
+
+        DataManager.Load();
+
+        Assert.Empty(DataManager.items);
+        Assert.Equal(8, DataManager.hours);
+        Assert.Equal("", DataManager.GetVariable("unknown", null));
+    }
+
+    [Fact]
+    public void TesterSaveWipesSlotsZeroToThreeOncePerVersion()
+    {
+        foreach (string slot in new[] { "0", "3", "4" })
+        {
+            UserManager.slot = slot;
+            DataManager.SaveWeather(1, 2, 3);
+        }
+        Scenes.TesterSave("1.0");
+        Engine.Frame();
+
+        Assert.True(UserManager.HasKey("Weather"));
+        UserManager.slot = "0";
+        Assert.False(UserManager.HasKey("Weather"));
+        Assert.Equal((QualitySettings.names.Length - 1, 0), (QualitySettings.GetQualityLevel(), QualitySettings.vSyncCount));
+
+        DataManager.SaveWeather(1, 2, 3);
+        Scenes.TesterSave("1.0");
+        Engine.Frame();
+        Assert.True(UserManager.HasKey("Weather"));
+    }
+
+    [Fact]
+    public void OnlyALeftClickSavesToDisk()
+    {
+        SaveButton button = Scenes.Add<SaveButton>();
+        button.OnPointerClick(new PointerEventData { button = PointerEventData.InputButton.Right });
+        Assert.DoesNotContain("HasPrayed", File.ReadAllText(PlayerPrefs.file));
+
+        button.OnPointerClick(new PointerEventData { button = PointerEventData.InputButton.Left });
+        Assert.Contains("0_HasPrayed", File.ReadAllText(PlayerPrefs.file));
+    }
+
+    [Fact]
+    public void EraseDataWipesAllSavedData()
+    {
+        DataManager.SaveWeather(1, 2, 3);
+        Scenes.Add<EraseData>();
+        Engine.Frame();
+
+        Assert.Empty(PlayerPrefs.keys);
+        Assert.Equal("{}", File.ReadAllText(PlayerPrefs.file));
     }
 }

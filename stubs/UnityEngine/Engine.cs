@@ -61,12 +61,17 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            objects.ForEach(gameObject => gameObject.destroyed = true);
+            foreach (GameObject gameObject in objects)
+            {
+                gameObject.destroyed = true;
+                gameObject.components.ForEach(component => component.destroyed = true);
+            }
             objects.Clear();
             coroutines.Clear();
             keys.Clear();
             joysticks = new string[0];
             time = 0;
+            SceneManagement.SceneManager.LoadScene(null);
         }
 
         internal static List<Component> Active()
