@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Mail;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using UnityEngine.Video;
 
 /// <summary>
@@ -74,6 +76,19 @@ public static class Program
                 endGame.CallFinalVideo();
                 VideoPlayer player = endGame.videoPlayer.GetComponent<VideoPlayer>();
                 Watch(() => "volume " + AudioListener.volume + ", video " + (player.isPlaying ? player.url : "stopped") + ", form shown: " + endGame.subscribeForm.activeSelf + ", cursor " + Cursor.lockState, () => endGame.subscribeForm.activeSelf);
+                break;
+            case "endgame-mail":
+                EndGameVideoController form = Scenes.EndGame(0);
+                InputField input = Scenes.Add<InputField>();
+                input.text = args[1];
+                form.SendEndGameMail(input);
+                Engine.Run(() => Engine.idle);
+                Console.WriteLine("Popup shown: " + form.confirmationPopup.activeSelf);
+                break;
+            case "send-mail":
+                string[] to = args.Skip(2).Where(arg => arg.Contains('@')).ToArray();
+                Scenes.SendGrid().SendMail(args[1], "Game", to, "Mail from the game", "Sent from the game.", args.Skip(2).Except(to).Select(file => new Attachment(file)).ToArray());
+                Engine.Run(() => Engine.idle);
                 break;
             case "return-to-menu":
                 Scenes.Add<EndGameVideoController>().ReturnToMenu();

@@ -46,14 +46,24 @@ public static class Scenes
         return credits;
     }
 
-    public static EndGameVideoController EndGame(double videoLength)
+    // The mail goes to the replacements of the mail servers on this machine.
+    public static SendGridController SendGrid(int smtpPort = 2525)
+    {
+        SendGridController sendGrid = Add<SendGridController>();
+        sendGrid.smtpHost = "127.0.0.1";
+        sendGrid.smtpPort = smtpPort;
+        return sendGrid;
+    }
+
+    public static EndGameVideoController EndGame(double videoLength, int smtpPort = 2525, int listPort = 8089)
     {
         EndGameVideoController endGame = Add<EndGameVideoController>();
         endGame.videoPlayer = Video(videoLength).AddComponent<OnlineVideoPlayer>();
         endGame.subscribeForm = new GameObject("Subscribe form");
         endGame.confirmationBackground = new GameObject("Confirmation background");
         endGame.confirmationPopup = new GameObject("Confirmation popup");
-        endGame.sendGrid = Add<SendGridController>();
+        endGame.sendGrid = SendGrid(smtpPort);
+        endGame.mailChimpUrl = "http://127.0.0.1:" + listPort + "/3.0/lists/{1}/members";
         return endGame;
     }
 

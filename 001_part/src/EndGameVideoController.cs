@@ -17,6 +17,7 @@ public class EndGameVideoController : MonoBehaviour
     public GameObject subscribeForm;
     public GameObject confirmationBackground;
     public GameObject confirmationPopup;
+    public string mailChimpUrl = "https://{0}.api.mailchimp.com/3.0/lists/{1}/members";
 
     public void CallFinalVideo()
     {
@@ -144,7 +145,7 @@ public class EndGameVideoController : MonoBehaviour
     {
         // {0} is filled with the data-center prefix taken from the API key, and {1} with the list
         // ID.
-        string url = "https://{0}.api.mailchimp.com/3.0/lists/{1}/members";
+        string url = mailChimpUrl;
 
         // The doubled braces are literal JSON braces for string.Format. The email is inserted raw,
         // so a quote in it would break the JSON.

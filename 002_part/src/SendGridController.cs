@@ -8,6 +8,8 @@ public class SendGridController : MonoBehaviour
 {
     private bool sendCompleted;
     private readonly string apiKey = "YOUR_SENDGRID_API_KEY";
+    public string smtpHost = "smtp.sendgrid.net";
+    public int smtpPort = 587;
 
     /// <summary>
     /// Callers can yield on the returned coroutine to wait for the send.
@@ -43,7 +45,7 @@ public class SendGridController : MonoBehaviour
                 mail.Attachments.Add(attachment);
             }
         }
-        SmtpClient client = new SmtpClient("smtp.sendgrid.net", 587)
+        SmtpClient client = new SmtpClient(smtpHost, smtpPort)
         {
             Credentials = new NetworkCredential("apikey", apiKey) as ICredentialsByHost
         };

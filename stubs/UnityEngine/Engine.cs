@@ -18,6 +18,8 @@ namespace UnityEngine
         internal static List<GameObject> objects = new List<GameObject>();
         internal static List<Coroutine> coroutines = new List<Coroutine>();
 
+        public static bool idle => coroutines.Count == 0;
+
         // The keys count as pressed in the next frame only.
         public static void Press(params KeyCode[] pressed)
         {
