@@ -31,7 +31,8 @@ namespace UnityEngine
             frame++;
             foreach (Component component in Active())
             {
-                if (component is MonoBehaviour behaviour)
+                // An object hidden earlier in this frame is not updated.
+                if (component is MonoBehaviour behaviour && behaviour.gameObject.activeSelf)
                 {
                     behaviour.Tick();
                 }
