@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -9,6 +10,8 @@ public class SaveTests : SceneTest
     [Fact]
     public void LoadReadsBackEachKindOfSavedData()
     {
+        // A culture that writes decimals with a comma.
+        CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
         DataManager.SavePlayerData(0.5f, 0.25f);
         DataManager.SaveInventory(new Dictionary<int, int> { { 5, 3 }, { 7, 1 } });
         DataManager.SaveSceneState("Village", new Vector3(1.5f, 2f, -3.26f), 4, 12.5f);
@@ -62,7 +65,7 @@ public class SaveTests : SceneTest
 
         Assert.Empty(DataManager.items);
         Assert.Equal(8, DataManager.hours);
-        Assert.Equal("", DataManager.GetVariable("unknown", null));
+        Assert.Equal("closed", DataManager.GetVariable("unknown", "closed"));
     }
 
     [Fact]

@@ -109,6 +109,8 @@ public class SceneTests : SceneTest
     public void TheVeilGivesTheAfterLook()
     {
         EnvironmentSettingsController environment = Scenes.Environment(true);
+        // The skybox may be left unassigned.
+        environment.skybox = null;
         Engine.Run(() => false, 3);
         Assert.Equal(1, environment.currentValue);
         Assert.Equal(0.05f, RenderSettings.fogDensity, 5);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 /// <summary>
 /// This script is meant to change and get values in the SaveLoadManager, effectivaly changing
@@ -60,11 +61,11 @@ public class DataManager
             string loadingPlayerData = UserManager.GetString(keys[KEY_PLAYER_DATA]);
             //Splits the string for fatigue, hunger and hydration
             string[] playerDataSplit = loadingPlayerData.Split(',');
-            // Expects "fatigue,hunger,hydration". float.Parse uses the current culture, the same
-            // one ToString used when saving.
-            fadigue = float.Parse(playerDataSplit[0]);
-            hunger = float.Parse(playerDataSplit[1]);
-            hydration = float.Parse(playerDataSplit[2]);
+            // Expects "fatigue,hunger,hydration". Numbers are read and written in the invariant
+            // culture, so a decimal comma never adds a field.
+            fadigue = float.Parse(playerDataSplit[0], CultureInfo.InvariantCulture);
+            hunger = float.Parse(playerDataSplit[1], CultureInfo.InvariantCulture);
+            hydration = float.Parse(playerDataSplit[2], CultureInfo.InvariantCulture);
         }
     }
 
@@ -119,10 +120,10 @@ public class DataManager
             string[] sceneStateSplit = loadingSceneState.Split(',');
             currentScene = sceneStateSplit[0];
             day = int.Parse(sceneStateSplit[2]);
-            distWalked = float.Parse(sceneStateSplit[3]);
+            distWalked = float.Parse(sceneStateSplit[3], CultureInfo.InvariantCulture);
             // Coordinates are separated by 'x' because ',' already separates fields.
             string[] playerDataSplit = sceneStateSplit[1].Split('x');
-            playerPosition = new Vector3(float.Parse(playerDataSplit[0]), float.Parse(playerDataSplit[1]), float.Parse(playerDataSplit[2]));
+            playerPosition = new Vector3(float.Parse(playerDataSplit[0], CultureInfo.InvariantCulture), float.Parse(playerDataSplit[1], CultureInfo.InvariantCulture), float.Parse(playerDataSplit[2], CultureInfo.InvariantCulture));
         }
     }
 
@@ -131,7 +132,7 @@ public class DataManager
         hunger = pHunger;
         hydration = pHydration;
         // Fatigue is written from the current static value because there is no parameter for it.
-        string playerDataSave = fadigue.ToString() + "," + hunger.ToString() + "," + hydration.ToString();
+        string playerDataSave = fadigue.ToString(CultureInfo.InvariantCulture) + "," + hunger.ToString(CultureInfo.InvariantCulture) + "," + hydration.ToString(CultureInfo.InvariantCulture);
         Debug.Log(playerDataSave);
         UserManager.SetString(keys[KEY_PLAYER_DATA], playerDataSave);
         if(saveNow)
@@ -168,7 +169,7 @@ public class DataManager
         distWalked = dist;
         // Position is rounded to one decimal place, so a saved and reloaded position can differ by
         // up to 0.05 per axis.
-        string sceneStateToSave = currentScene + "," + playerPosition.x.ToString("F1") + "x" + playerPosition.y.ToString("F1") + "x" + playerPosition.z.ToString("F1") + "," + day.ToString() + "," + distWalked.ToString();
+        string sceneStateToSave = currentScene + "," + playerPosition.x.ToString("F1", CultureInfo.InvariantCulture) + "x" + playerPosition.y.ToString("F1", CultureInfo.InvariantCulture) + "x" + playerPosition.z.ToString("F1", CultureInfo.InvariantCulture) + "," + day.ToString() + "," + distWalked.ToString(CultureInfo.InvariantCulture);
         Debug.Log(sceneStateToSave);
         UserManager.SetString(keys[KEY_SCENE], sceneStateToSave);
         if(saveNow)
@@ -201,7 +202,7 @@ public class DataManager
         if (variablesList == null)
             CreateVariablesList();
 
-        string value = string.Empty;
+        string value = variableValue;
         if (variablesList.ContainsKey(variableName))
             value = variablesList[variableName];
         else

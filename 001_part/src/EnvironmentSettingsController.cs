@@ -60,7 +60,10 @@ public class EnvironmentSettingsController : MonoBehaviour
     {
         // sharedMaterial is edited, so the skybox blend changes the material asset itself, not a
         // per-object copy.
-        skyboxMaterial = skybox.GetComponent<Renderer>().sharedMaterial;
+        if (skybox != null)
+        {
+            skyboxMaterial = skybox.GetComponent<Renderer>().sharedMaterial;
+        }
         // Waiting one frame lets other objects finish starting before PlayerAnimator.instance is
         // read.
         yield return new WaitForEndOfFrame();
