@@ -4,19 +4,20 @@ using System.Linq;
 using System.Net;
 using System.Net.Mail;
 using System.Net.Sockets;
-using netDumbster.smtp;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class MailTests : SceneTest, IDisposable
 {
-    readonly SimpleSmtpServer smtp = SimpleSmtpServer.Start(FreePort());
+    readonly int smtpPort = FreePort();
     readonly int listPort = FreePort();
+    readonly Smtp smtp;
     readonly MailingList mailingList;
 
     public MailTests()
     {
+        smtp = new Smtp(smtpPort);
         mailingList = new MailingList(listPort);
     }
 
@@ -36,7 +37,7 @@ public class MailTests : SceneTest, IDisposable
 
     EndGameVideoController SendForm(string typed)
     {
-        EndGameVideoController endGame = Scenes.EndGame(0, smtp.Configuration.Port, listPort);
+        EndGameVideoController endGame = Scenes.EndGame(0, smtpPort, listPort);
         InputField input = Scenes.Add<InputField>();
         input.text = typed;
         endGame.SendEndGameMail(input);
@@ -49,9 +50,10 @@ public class MailTests : SceneTest, IDisposable
     {
         EndGameVideoController endGame = SendForm("player@example.com");
 
-        SmtpMessage mail = Assert.Single(smtp.ReceivedEmail);
-        Assert.Equal("gamelab@studio.example", Assert.Single(mail.ToAddresses).Address);
-        Assert.Contains("player@example.com", MailMessageMimeParser.ParseMessage(mail.Data).Body);
+        (MimeKit.MimeMessage mail, bool secure) = Assert.Single(smtp.received);
+        Assert.True(secure);
+        Assert.Equal("gamelab@studio.example", Assert.Single(mail.To.Mailboxes).Address);
+        Assert.Contains("player@example.com", mail.HtmlBody);
         Assert.True(endGame.confirmationPopup.activeSelf);
         Assert.Contains("player@example.com", Assert.Single(mailingList.members).Value);
     }
@@ -60,7 +62,7 @@ public class MailTests : SceneTest, IDisposable
     public void InvalidOrRepeatedAddressesAreNotSubscribed()
     {
         EndGameVideoController endGame = SendForm("player.example.com");
-        Assert.Single(smtp.ReceivedEmail);
+        Assert.Single(smtp.received);
         Assert.Empty(mailingList.members);
 
         endGame.StartCoroutine(endGame.SubscribeRoutine("player@example.com"));
@@ -79,11 +81,11 @@ public class MailTests : SceneTest, IDisposable
     public void SendMailDeliversTheAttachmentToEveryRecipient()
     {
         Attachment notes = new Attachment(new MemoryStream(new byte[] { 1, 2 }), "notes.txt");
-        Scenes.SendGrid(smtp.Configuration.Port).SendMail("me@example.com", "Me", new[] { "a@example.com", "b@example.com" }, "Notes", "Body", new[] { notes });
+        Scenes.SendGrid(smtpPort).SendMail("me@example.com", "Me", new[] { "a@example.com", "b@example.com" }, "Notes", "Body", new[] { notes });
         Assert.True(Engine.Run(() => Engine.idle));
 
-        SmtpMessage mail = Assert.Single(smtp.ReceivedEmail);
-        Assert.Equal(new[] { "a@example.com", "b@example.com" }, mail.ToAddresses.Select(address => address.Address));
-        Assert.Equal("notes.txt", Assert.Single(MailMessageMimeParser.ParseMessage(mail.Data).Attachments).Name);
+        MimeKit.MimeMessage mail = Assert.Single(smtp.received).mail;
+        Assert.Equal(new[] { "a@example.com", "b@example.com" }, mail.To.Mailboxes.Select(address => address.Address));
+        Assert.Equal("notes.txt", Assert.Single(mail.Attachments).ContentType.Name);
     }
 }

@@ -147,8 +147,8 @@ public class EndGameVideoController : MonoBehaviour
         // ID.
         string url = mailChimpUrl;
 
-        // The doubled braces are literal JSON braces for string.Format. The email is inserted raw,
-        // so a quote in it would break the JSON.
+        // The doubled braces are literal JSON braces for string.Format. The email's backslashes
+        // and quotes are escaped, as a JSON string needs.
         string body =   "{{\"email_address\":\"{0}\"," +
                         " \"status\":\"subscribed\"}}";
 
@@ -163,7 +163,7 @@ public class EndGameVideoController : MonoBehaviour
 
         // This string represents the JSON object that is the member for the list: email and subscription status
         // Look at documentation on the Mailchimp API (https://developer.mailchimp.com/documentation/mailchimp/reference/lists/members/)
-        body = string.Format(body, email);
+        body = string.Format(body, email.Replace("\\", "\\\\").Replace("\"", "\\\""));
 
         // Encoding turns the string into bytes which is how we put it in the request
         byte[] jsonBytes = Encoding.ASCII.GetBytes(body);

@@ -7,6 +7,7 @@ using System.ComponentModel;
 public class SendGridController : MonoBehaviour
 {
     private bool sendCompleted;
+    private System.Exception sendError;
     private readonly string apiKey = "YOUR_SENDGRID_API_KEY";
     public string smtpHost = "smtp.sendgrid.net";
     public int smtpPort = 587;
@@ -47,7 +48,8 @@ public class SendGridController : MonoBehaviour
         }
         SmtpClient client = new SmtpClient(smtpHost, smtpPort)
         {
-            Credentials = new NetworkCredential("apikey", apiKey) as ICredentialsByHost
+            Credentials = new NetworkCredential("apikey", apiKey) as ICredentialsByHost,
+            EnableSsl = true
         };
 
 
@@ -60,7 +62,12 @@ public class SendGridController : MonoBehaviour
         {
             yield return new WaitForSeconds(1);
         }
-        print("Email sent!");
+        client.Dispose();
+        mail.Dispose();
+        if (sendError == null)
+        {
+            print("Email sent!");
+        }
     }
 
     private void Complete(object sender, AsyncCompletedEventArgs e)
@@ -70,6 +77,7 @@ public class SendGridController : MonoBehaviour
         {
             print("Mail error: " + e.Error);
         }
+        sendError = e.Error;
         print("EventArgs userState: " + e.UserState);
         // This ends the wait loop in SendMailRoutine and is set whether or not an error occurred.
         sendCompleted = true;
