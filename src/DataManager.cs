@@ -122,8 +122,8 @@ public class DataManager
             day = int.Parse(sceneStateSplit[2]);
             distWalked = float.Parse(sceneStateSplit[3], CultureInfo.InvariantCulture);
             // Coordinates are separated by 'x' because ',' already separates fields.
-            string[] playerDataSplit = sceneStateSplit[1].Split('x');
-            playerPosition = new Vector3(float.Parse(playerDataSplit[0], CultureInfo.InvariantCulture), float.Parse(playerDataSplit[1], CultureInfo.InvariantCulture), float.Parse(playerDataSplit[2], CultureInfo.InvariantCulture));
+            string[] playerPositionSplit = sceneStateSplit[1].Split('x');
+            playerPosition = new Vector3(float.Parse(playerPositionSplit[0], CultureInfo.InvariantCulture), float.Parse(playerPositionSplit[1], CultureInfo.InvariantCulture), float.Parse(playerPositionSplit[2], CultureInfo.InvariantCulture));
         }
     }
 
@@ -269,8 +269,8 @@ public class DataManager
                 string[] variablesSplit = loadVariables.Split('/');
                 for (int i = 0; i < variablesSplit.Length; i++)
                 {
-                    string[] quantItemSplit = variablesSplit[i].Split(',');
-                    variablesList.Add(quantItemSplit[0], quantItemSplit[1]);
+                    string[] variableSplit = variablesSplit[i].Split(',');
+                    variablesList.Add(variableSplit[0], variableSplit[1]);
                 }
             }
         }

@@ -184,8 +184,6 @@ public class EndGameVideoController : MonoBehaviour
         url = string.Format(url, serverPrefix, listId);
 
         // Passing a body makes this a POST request.
-        WWW request = new WWW(url, jsonBytes, headers);
-
-        return request;
+        return new WWW(url, jsonBytes, headers);
     }
 }

@@ -48,7 +48,7 @@ public class SendGridController : MonoBehaviour
         }
         SmtpClient client = new SmtpClient(smtpHost, smtpPort)
         {
-            Credentials = new NetworkCredential("apikey", apiKey) as ICredentialsByHost,
+            Credentials = new NetworkCredential("apikey", apiKey),
             EnableSsl = true
         };
 
